@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Threading;
+using System.Text.RegularExpressions;
+
+namespace Funny.SensitiveWord
+{
+    /// <summary>
+    /// Banned-word filter built on a character trie. The word list is parsed on a separate thread,
+    /// and every query blocks until parsing has finished.
+    /// </summary>
+    [SLua.CustomLuaClass]
+    public class SensitiveWord
+    {
+        TreeNode treeRoot;
+        private bool isReady;
+
+        public SensitiveWord()
+        {
+        }
+
+        /// <summary>
+        /// The comma-separated list is parsed asynchronously. A null list is logged and still
+        /// passed to the parser.
+        /// </summary>
+        public void setWorlds(string _words)
+        {
+            if (_words == null)
+            {
+                Debug.LogError("_words is null");
+            }
+
+            resourceLoadDelegate = new ParserFinshDelegate(finshDelegate);
+            // Foreground thread, so an unfinished parse keeps the process alive.
+            new Thread(new ParameterizedThreadStart(parser)) { IsBackground = false }.Start(_words);
+        }
+
+        void finshDelegate(TreeNode node)
+        {
+            Debug.Log("finshDelegate");
+            treeRoot = node;
+            isReady = true;
+        }
+
+        //解析字符
+
+        void parser(object _words)
+        {
+            string str = (string)_words;
+            // Exact duplicates are dropped before the trie is built. An empty entry, from leading,
+            // trailing or double commas, is kept.
+            string[] words = Regex.Split(str, ",");
+            int i = words.Length;
+            List<string> arrayList = new List<string>();
+            for (int j = 0; j < i; j++)
+            {
+                string _jj = words[j];
+                if (!arrayList.Contains(_jj))
+                {
+                    arrayList.Add(_jj);
+                }
+            }
+
+            TreeNode node = this.register(arrayList.ToArray());
+            resourceLoadDelegate.Invoke(node);
+        }
+        /// <summary>
+        /// Builds the trie. A node is a leaf only where a word ends and nothing longer follows it,
+        /// so the first word inserted along a prefix wins.
+        /// </summary>
+        TreeNode register(string[] words)
+        {
+            TreeNode newTreeRoot = new TreeNode();
+            for (int i = words.Length, j = 0; j < i; j++)
+            {
+                string word = words[j];
+                int len = word.Length;
+                TreeNode n_treeRoot = newTreeRoot;
+                for (int l = 0; l < len; l++)
+                {
+                    n_treeRoot.isLeaf = false;
+                    string _str = word.Substring(l, 1);
+                    TreeNode hasNode = n_treeRoot.getChild(_str);
+                    if (hasNode != null)
+                    {
+                        n_treeRoot = hasNode;
+                        // A shorter word already ends here, so any longer word with the same
+                        // prefix adds nothing, because the shorter one always matches first.
+                        if (n_treeRoot.isLeaf)
+                            break;
+                    }
+                    else
+                        n_treeRoot = n_treeRoot.setChild(_str);
+                }
+                if (!n_treeRoot.isLeaf)
+                    n_treeRoot.isLeaf = true;
+            }
+            return newTreeRoot;
+        }
+
+        internal delegate void ParserFinshDelegate(TreeNode node);
+
+        internal static event ParserFinshDelegate resourceLoadDelegate;
+
+        /// <summary>
+        /// Returns the first complete word found, scanning left to right, or empty. The candidate
+        /// list holds partial matches that are still alive, and each one advances by one character.
+        /// </summary>
+        public string find(string source)
+        {
+            WaitReady();
+            List<TreeNode> result = new List<TreeNode>();
+            for (int i = source.Length, l = 0; l < i; l++)
+            {
+                string _current = source.Substring(l, 1);
+                // Goes through the candidates present at the start of this character in FIFO
+                // order. New candidates are appended at the end and are not revisited.
+                for (int j = result.Count; j > 0; j--)
+                {
+                    TreeNode temp = result[0];
+                    result.RemoveAt(0);
+                    TreeNode n_temp = temp.getChild(_current);
+                    if (n_temp != null)
+                    {
+                        if (n_temp.isLeaf)
+                            return n_temp.getWord();
+                        else
+                            result.Add(n_temp);
+                    }
+                }
+                TreeNode t_temp = treeRoot.getChild(_current);
+                if (t_temp != null)
+                {
+                    if (t_temp.isLeaf)
+                        return t_temp.getWord();
+                    else
+                        result.Add(t_temp);
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Busy-waits, logging on every spin, until the parser sets isReady.
+        /// </summary>
+        void WaitReady()
+        {
+            while(!isReady)
+            {
+                Debug.Log("waiting ready data");
+            }
+        }
+
+        string getReplace(string word)
+        {
+            int l = word.Length;
+            string replaceStr = string.Empty;
+            for (int i = 0; i < l; i++)
+                replaceStr += "*";
+            return replaceStr;
+        }
+        /// <summary>
+        /// 替换有发现的敏感词
+        /// </summary>
+        /// <param name="source">待检测字符串</param>
+        /// <returns></returns>
+        public string replace(string source)
+        {
+            WaitReady();
+            string result = string.Empty;
+            while ((result = find(source)) != string.Empty)
+            {
+                string replaceStr = getReplace(result);
+                source = source.Replace(result, replaceStr);
+            }
+            return source;
+        }
+
+        /// <summary>
+        /// 判断是否有敏感词
+        /// </summary>
+        /// <param name="source">待检测字符串</param>
+        /// <returns></returns>
+        public bool exist(string source)
+        {
+            WaitReady();
+            string result = string.Empty;
+            result = this.find(source);
+            if (result != string.Empty)
+                return true;
+            else
+                return false;
+        }
+    }
+
+    /// <summary>
+    /// Trie node. Each key is one character, and parent links let a node rebuild its full word.
+    /// </summary>
+    public class TreeNode
+    {
+        public Dictionary<string, TreeNode> data;
+        public bool isLeaf;
+        public TreeNode parent;
+        public string key;
+
+        public TreeNode()
+        {
+            this.data = new Dictionary<string, TreeNode>();
+            // New nodes start as leaves. register clears the flag once the node gets a child.
+            this.isLeaf = true;
+            this.key = string.Empty;
+        }
+
+        public TreeNode getChild(string name)
+        {
+            if (this.data.ContainsKey(name))
+                return this.data[name];
+            else
+                return null;
+        }
+
+        public TreeNode setChild(string _key)
+        {
+            TreeNode node = new TreeNode();
+            node.key = _key;
+            node.parent = this;
+            this.data[_key] = node;
+            return node;
+        }
+
+        /// <summary>
+        /// Joins the keys from the root down to this node. The root key is empty, so it adds
+        /// nothing.
+        /// </summary>
+        public string getWord()
+        {
+            string word = this.key;
+            TreeNode p_node = this.parent;
+            while (p_node != null)
+            {
+                word = p_node.key + word;
+                p_node = p_node.parent;
+            }
+            return word;
+        }
+
+        public void showChild()
+        {
+            string _child = String.Empty;
+            foreach (KeyValuePair<String, TreeNode> entry in this.data)
+            {
+                _child = _child + "\n" + entry.Value.getWord();
+            }
+            Debug.Log("showChild " + _child);
+        }
+
+    }
+}
