@@ -133,7 +133,7 @@ public class Pendant : MonoBehaviour
 	
 		string[] paths 			= hangingPointPath.Split(new char[]{'/'});
 		string 	destEndStr 		= paths[paths.Length-1];
-		string 	hangingPointPath1 	= hangingPointPath.Replace("/" + destEndStr,string.Empty);		
+		string 	hangingPointPath1 	= paths.Length > 1 ? hangingPointPath.Substring(0, hangingPointPath.Length - destEndStr.Length - 1) : hangingPointPath;
 				
 		return hangingPointPath1;
 	}
@@ -149,9 +149,8 @@ public class Pendant : MonoBehaviour
 			return;
 		}
 
-		// Replace removes every "/name" occurrence, not just the last, so a bone path containing
-		// the same segment changes too.
-		string 	hangingPointPath 	= path.Replace("/" + destEndStr,string.Empty);
+		// Only the last "/name" is cut, so a bone path containing the same segment stays whole.
+		string 	hangingPointPath 	= getHangingPointBoxPath(path);
 		Transform hangingPointTrans	= roleRootT.Find(hangingPointPath);
 
 		// When the bone path is not found, Find returns null and the pendant is detached to the

@@ -1,7 +1,7 @@
 using System;
 using Funny.Lua;
-using Funny.Passport.Facebook;
-using Funny.PaymentPlatform.GooglePay;
+using static Funny.Passport.Facebook;
+using static Funny.PaymentPlatform.GooglePay;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

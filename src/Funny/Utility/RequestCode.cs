@@ -9,8 +9,8 @@ namespace Funny.Utility
         private static readonly char[] padding = new char[] { '=' };
 
         /// <summary>
-        /// The digest is taken over sign, key, uid and time concatenated as decimal text. Unpadded
-        /// base64 is not produced: the '=' stays.
+        /// The digest is taken over sign, key, uid and time concatenated as decimal text, as unpadded
+        /// URL-safe base64.
         /// </summary>
         public static string hashCode(string sign, string key, int uid, int time)
         {
@@ -24,7 +24,7 @@ namespace Funny.Utility
 
             // URL-safe base64 alphabet. The other overload keeps '+' and '/', so the two results
             // are not interchangeable.
-            string code = System.Convert.ToBase64String(shaVal).Replace('+', '-').Replace('/', '_');
+            string code = System.Convert.ToBase64String(shaVal).TrimEnd(padding).Replace('+', '-').Replace('/', '_');
             return code;
         }
         
