@@ -124,7 +124,7 @@ public class MicroPhoneInput
         // and the clip keeps its own length and frequency.
         if(clip == null)
         {
-            clip = AudioClip.Create("playRecordClip", intArr.Length, 1, frequency, false, false);
+            clip = AudioClip.Create("playRecordClip", floatData.Length, 1, frequency, false, false);
         }
         clip.SetData(floatData, 0);
     }

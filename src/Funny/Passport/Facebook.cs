@@ -141,7 +141,7 @@ namespace Funny.Passport
         }
 
         /// <summary>
-        /// The result is only logged. onFriendsSuccess is never invoked here.
+        /// The result is logged and, on success, handed to onFriendsSuccess.
         /// </summary>
         private void onFriendsCallBack(IGraphResult result)
         {
@@ -157,6 +157,10 @@ namespace Funny.Passport
             else
             {
                 Debug.Log(result.ToString());
+                if (onFriendsSuccess != null)
+                {
+                    onFriendsSuccess(result.ToString());
+                }
             }
         }
 
