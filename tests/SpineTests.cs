@@ -29,9 +29,9 @@ function colour(c, c32)
   X.SetColor(S, c32)
   local g = S.G
   X.SetColor(S.Skeleton, c)
-  local back = S.A
+  local a = S.A
   S:SetColorToSetupPose()
-  return { r = r, g = g, back = back, setup = S.R, sk = X.GetColor(S.Skeleton) }
+  return { r = r, g = g, a = a, setup = S.R, sk = X.GetColor(S.Skeleton) }
 end
 function move(v, t)
   X.SetPosition(B, v)
@@ -73,7 +73,7 @@ end";
         var c = (SLua.LuaTable)LuaScene.Call("colour", new Color(.25f, .5f, .75f, 1), new Color32(0, 51, 0, 255));
         Assert.Equal(.25, (double)c["r"], 4);
         Assert.Equal(.2, (double)c["g"], 4);
-        Assert.Equal(1, (double)c["back"], 4);
+        Assert.Equal(1, (double)c["a"], 4);
         Assert.Equal(.5, (double)c["setup"], 4);
         Assert.Equal(.8f, slot.A);
         Assert.Equal(.75f, ((Color)c["sk"]).b);

@@ -37,7 +37,7 @@ namespace Gateway
             {
                 Socket s;
                 try { s = listener.AcceptSocket(); } catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ =>
+                new Thread(() =>
                 {
                     try
                     {
@@ -47,7 +47,7 @@ namespace Gateway
                         new Fastway.EndPoint(st, 0, 0, null, (c, m) => c.Send(m));
                     }
                     catch (Exception) { s.Close(); }
-                });
+                }) { IsBackground = true }.Start();
             }
         }
 

@@ -49,15 +49,13 @@ namespace SLua
             return luaState.pcall1(1, err);
         }
 
-        // SLua.BindCustom lives in the project's own assembly, found by name.
+        // SLua.BindCustom lives in the project's own assembly (Assembly-CSharp), found by name.
         static Action<IntPtr>[] BindList()
         {
+            Type t = Type.GetType("SLua.BindCustom, Assembly-CSharp");
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType("SLua.BindCustom");
-                if (t != null) return (Action<IntPtr>[])t.GetMethod("GetBindList").Invoke(null, null);
-            }
-            return new Action<IntPtr>[0];
+                if (t == null) t = a.GetType("SLua.BindCustom");
+            return t == null ? new Action<IntPtr>[0] : (Action<IntPtr>[])t.GetMethod("GetBindList").Invoke(null, null);
         }
     }
 

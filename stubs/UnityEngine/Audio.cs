@@ -63,7 +63,10 @@ namespace UnityEngine
         static double started;
         static int seconds;
 
-        public static string[] devices { get { return new[] { Device }; } }
+        // The device is plugged in unless a test unplugs it.
+        public static bool pluggedIn = true;
+
+        public static string[] devices { get { return pluggedIn ? new[] { Device } : new string[0]; } }
 
         // deviceName null or "" is the default (the one) device. The clip holds lengthSec x frequency samples.
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)

@@ -103,6 +103,7 @@ namespace UnityEngine
             quitRequested = false;
             GUILayout.clicks.Clear();
             Microphone.End(null);
+            Microphone.pluggedIn = true;
         }
 
         internal static void Added(MonoBehaviour b)
