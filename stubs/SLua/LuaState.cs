@@ -83,6 +83,8 @@ namespace SLua
         public LuaState()
         {
             lua = new KLua(true);
+            // Closed by Dispose only: closing from the finalizer thread would run __gc into C# at exit.
+            GC.SuppressFinalize(lua);
             lua.Encoding = Encoding.UTF8;
             L = lua.Handle;
             states[L] = this;
