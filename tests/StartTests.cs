@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SLua;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class StartTests
+{
+    // A global of the live Lua state, read through Lua's own load.
+    static object G(string expr)
+    {
+        return ((LuaFunction)LuaState.main.getFunction("load").call("return " + expr)).call();
+    }
+
+    static List<string> Logs(LogType type)
+    {
+        var logs = new List<string>();
+        Application.logMessageReceived += (c, s, t) => { if (t == type) logs.Add(c); };
+        return logs;
+    }
+
+    // The example program run from the project root on the shipped StreamingAssets.
+    static void Example(string scene, int frames)
+    {
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(Path.GetDirectoryName(Application.streamingAssetsPath));
+        try { Assert.Equal(0, Program.Main(new[] { scene, frames.ToString() })); }
+        finally { Directory.SetCurrentDirectory(cwd); }
+    }
+
+    // Job 1: init gets the MainLua and flags, update runs each frame, logs reach Lua, TapDB hears of pause/quit on mobile only, destroy calls closeSocket.
+    [Fact]
+    public void Game_StartsFromTheExample()
+    {
+        EngineStandIn.Reset();
+        Example("MainLua", 3);
+        var main = Assert.IsType<MainLua>(G("Main.main"));
+        Assert.Equal(new object[] { false, Assist.Assets.encryptKey, 3L }, new[] { G("Main.encrypted"), G("Main.encryptKey"), G("frames") });
+        EngineStandIn.Frame();
+        Assert.Equal(4L, G("frames"));
+
+        Debug.LogWarning("low memory");
+        Assert.Equal(new object[] { "low memory", (long)LogType.Warning }, new[] { G("lastLog.message"), G("lastLog.type") });
+
+        int stop = TapDB.StopCount, resume = TapDB.ResumeCount;
+        EngineStandIn.Pause(true);
+        EngineStandIn.Quit();
+        Assert.Equal(new[] { stop, resume }, new[] { TapDB.StopCount, TapDB.ResumeCount });
+        Application.platform = RuntimePlatform.Android;
+        EngineStandIn.Pause(true);
+        EngineStandIn.Pause(false);
+        EngineStandIn.Quit();
+        Assert.Equal(new[] { stop + 2, resume + 1 }, new[] { TapDB.StopCount, TapDB.ResumeCount });
+
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            UnityEngine.Object.Destroy(main.gameObject);
+            EngineStandIn.Frame();
+        }
+        finally { Console.SetOut(console); }
+        Assert.Contains("closeSocket", output.ToString());
+    }
+
+    static List<string> errors;
+
+    static object StartWithFlags(string encrypted, string debugging)
+    {
+        EngineStandIn.Reset();
+        errors = Logs(LogType.Error);
+        string dir = Path.Combine(Path.GetTempPath(), "flags-" + Guid.NewGuid().ToString("N"));
+        string assist = Path.Combine(dir, "Scripts", "Assist");
+        Directory.CreateDirectory(assist);
+        File.WriteAllText(Path.Combine(dir, "Scripts", "Main.lua"), "function init(m, e) enc = e end");
+        File.WriteAllText(Path.Combine(assist, "Encrypted.txt"), encrypted);
+        if (debugging != null) File.WriteAllText(Path.Combine(assist, "OnlineDebugging.txt"), debugging);
+        Application.streamingAssetsPath = dir;
+        new GameObject("MainLua").AddComponent<MainLua>();
+        EngineStandIn.Frame();
+        return G("enc");
+    }
+
+    // Job 2: Encrypted.txt "1" sends scripts to XXTEA, which refuses, and the program logs why.
+    [Fact]
+    public void EncryptedScripts_AreRefusedAndTheErrorLogged()
+    {
+        Assert.Null(StartWithFlags("1", null));
+        Assert.True(Assist.Assets.encrypted);
+        Assert.Contains(errors, e => e.Contains("XXTEA: encrypted scripts are not decoded"));
+    }
+
+    // Job 2: OnlineDebugging.txt "1" overrides Encrypted.txt; only the exact "1" counts.
+    [Fact]
+    public void ScriptFlags_DebuggingTurnsItOff_TrailingNewlineIsNotOn()
+    {
+        Assert.Equal(false, StartWithFlags("1", "1"));
+        Assert.Equal(false, StartWithFlags("1\n", null));
+        Assert.Null(StartWithFlags("1", "1\n"));
+    }
+
+    // Job 4: MainTest calls the native TestBundle, then loads Scripts.Main and updates it each frame.
+    [Fact]
+    public void MainTest_CallsTestBundleThenRunsMain()
+    {
+        EngineStandIn.Reset();
+        var logs = Logs(LogType.Log);
+        Example("MainTest", 3);
+        Assert.Equal(new[] { "10", "100" }, logs.GetRange(0, 2));
+        Assert.Equal(3L, G("frames"));
+        Assert.Null(G("Main"));
+    }
+
+    // Job 5: the role editor loads RoleEditor.lua, hands itself to init and updates it each frame.
+    [Fact]
+    public void RoleEditor_InitsWithItselfAndUpdates()
+    {
+        EngineStandIn.Reset();
+        Example("Funny.Editors.RoleEditor", 3);
+        Assert.IsType<Funny.Editors.RoleEditor>(G("RoleEditor.editor"));
+        Assert.Equal(3L, G("frames"));
+    }
+}
