@@ -43,12 +43,11 @@ function init(main)
   print('bindings:', e1, e2, h4, h1, byValue, byArray, words, payMsg, zone, micBytes, status, closed)
 end
 function update() frames = frames + 1; over = Assist.Compress.over end
-function get(k) return _G[k] end
 function set(k, v) _G[k] = v end
 function restart() M:Restart() end
 ";
 
-    static object G(string k) { return LuaScene.Call("get", k); }
+    static object G(string k) { return LuaScene.Global(k); }
 
     static void WaitOver()
     {

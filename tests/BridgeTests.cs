@@ -12,7 +12,6 @@ public class BridgeTests
     const string Script = @"
 frames, calls = 0, {}
 function update() frames = frames + 1 end
-function get(k) return _G[k] end
 function role(r)
   local a = r.attackFrame
   r.magic1Frame = a + 1
@@ -54,21 +53,14 @@ end
 msg = {id = 42, name = 'hero', hp = {3, 500}}
 ";
 
-    static GameObject Go(string name, GameObject parent = null)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go;
-    }
-
     // Job 6: Lua reads and writes Role's fields, Transforms included.
     [Fact]
     public void Role_FieldsReadAndWrittenFromLua()
     {
         LuaScene.Start(Script);
-        var role = Go("role").AddComponent<Role>();
+        var role = LuaScene.Go("role").AddComponent<Role>();
         role.attackFrame = 9;
-        role.headNub = Go("head").transform;
+        role.headNub = LuaScene.Go("head").transform;
         Assert.Equal(9L, LuaScene.Call("role", role));
         Assert.Equal(10, role.magic1Frame);
         Assert.Same(role.headNub, role.shadow);
@@ -79,11 +71,11 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
     public void Pendant_FromLua_HangsSetsLayer_IsNullAfterDestroy()
     {
         LuaScene.Start(Script);
-        var role = Go("role");
-        var hand = Go("hand", Go("root", role));
-        var box = Go("box");
-        var ring = Go("ring", box);
-        var p = Go("pendant").AddComponent<Pendant>();
+        var role = LuaScene.Go("role");
+        var hand = LuaScene.Go("hand", LuaScene.Go("root", role));
+        var box = LuaScene.Go("box");
+        var ring = LuaScene.Go("ring", box);
+        var p = LuaScene.Go("pendant").AddComponent<Pendant>();
         Assert.Equal("root/hand|1|true", LuaScene.Call("pendant", p, role, box, ring));
         Assert.Same(hand.transform, ring.transform.parent);
         Assert.Equal(7, ring.layer);
@@ -98,7 +90,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
     public void GoEventListener_HandlersFromLua()
     {
         LuaScene.Start(Script);
-        var go = Go("button");
+        var go = LuaScene.Go("button");
         Assert.Equal(true, LuaScene.Call("listen", go));
         EngineStandIn.Frame();
         Assert.Equal("f,htrue,htrue", LuaScene.Call("log"));
@@ -112,14 +104,14 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
     public void WrongArguments_AreLuaErrors()
     {
         LuaScene.Start(Script);
-        var role = Go("role").AddComponent<Role>();
-        var p = Go("p").AddComponent<Pendant>();
+        var role = LuaScene.Go("role").AddComponent<Role>();
+        var p = LuaScene.Go("p").AddComponent<Pendant>();
         string[] e = ((string)LuaScene.Call("bad", role, p)).Split('|');
         Assert.EndsWith("bad argument #2: Int32 expected, got string", e[0]);
         Assert.Contains("cast", e[1]);
         Assert.EndsWith("no member nothing in Funny.Avatar.Role", e[2]);
         EngineStandIn.Frame();
-        Assert.Equal(2L, LuaScene.Call("get", "frames"));
+        Assert.Equal(2L, LuaScene.Global("frames"));
     }
 
     // Job 9: Proto takes its layouts as Lua tables, encodes a Lua table in Pos order and decodes into one.
@@ -129,7 +121,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         LuaScene.Start(Script);
         var proto = new Proto();
         proto.Init((LuaTable)LuaScene.Call("layouts"), (LuaTable)LuaScene.Call("layouts"));
-        byte[] bytes = proto.Encode("1.2", (LuaTable)LuaScene.Call("get", "msg"));
+        byte[] bytes = proto.Encode("1.2", (LuaTable)LuaScene.Global("msg"));
         Assert.Equal(new byte[] { 1, 2, 4, 0, (byte)'h', (byte)'e', (byte)'r', (byte)'o', 42, 0, 0, 0, 2, 0, 3, 0, 244, 1 }, bytes);
         var reader = new BinaryReader(new MemoryStream(bytes, 2, bytes.Length - 2));
         LuaTable t = proto.Decode("1.2", reader);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using SLua;
 using UnityEngine;
@@ -31,5 +32,33 @@ static class LuaScene
     public static object Call(string function, params object[] args)
     {
         return LuaState.main.getFunction(function).call(args);
+    }
+
+    /// <summary>
+    /// The value of a Lua expression (a global, a field) in the live state, read through Lua's own load.
+    /// </summary>
+    public static object Global(string expr)
+    {
+        return ((LuaFunction)Call("load", "return " + expr)).call();
+    }
+
+    /// <summary>
+    /// The messages of that type logged from now on.
+    /// </summary>
+    public static List<string> Logs(LogType type)
+    {
+        var logs = new List<string>();
+        Application.logMessageReceived += (c, s, t) => { if (t == type) logs.Add(c); };
+        return logs;
+    }
+
+    /// <summary>
+    /// A new GameObject, under parent when one is given.
+    /// </summary>
+    public static GameObject Go(string name, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
     }
 }

@@ -7,13 +7,6 @@ using Xunit;
 [Collection("Engine")]
 public class MapTests
 {
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
     [Fact]
     public void Line_GeometryAndLinks()
     {
@@ -84,7 +77,7 @@ public class MapTests
         EngineStandIn.Reset();
         var parent = new GameObject("item");
         Assert.Equal(new Vector2(0, 0), MapClip.GetClipSize(parent.transform));
-        var locked = Child(parent, "ItemLocked");
+        var locked = LuaScene.Go("ItemLocked", parent);
         Assert.Equal(new Vector2(0, 0), MapClip.GetClipSize(parent.transform));
         var mesh = new Mesh();
         mesh.bounds = new Bounds(new Vector3(0, 0, 0), new Vector3(2, 4, 6));
@@ -102,8 +95,8 @@ public class MapTests
         Assert.Equal(new[] { 12, 13, 14, 15, 16, 11 }, masks);
 
         var root = new GameObject("root");
-        var leaf = Child(Child(root, "a"), "b");
-        var side = Child(root, "c");
+        var leaf = LuaScene.Go("b", LuaScene.Go("a", root));
+        var side = LuaScene.Go("c", root);
         root.layer = MapLayer.RoleMask;
         MapLayer.SetLayer(root.transform, MapLayer.SkillMask);
         Assert.All(new[] { root, leaf, leaf.transform.parent.gameObject, side }, g => Assert.Equal(MapLayer.SkillMask, g.layer));

@@ -19,7 +19,6 @@ got, logs = '', ''
 function init() end
 function update() if vc then vc:Process() end end
 function logMessageReceived(m) logs = logs .. m .. '|' end
-function get(k) return _G[k] end
 function st() return net.Status end
 function connect(port) net = Network.Network(); net:Connect('127.0.0.1', port); return net.Status end
 function dial() vc = net:Dail(IN, OUT, 7, function(k, t) got = got .. k .. ':' .. t.n .. ':' .. t.s .. ':' .. table.concat(t.l, ',') .. ';' end) end
@@ -31,7 +30,7 @@ function longer() dial(); vc:Send('1.2', {n = 1, x = 2}) end
 function vcclosed() return vc.Closed end
 ";
 
-    static object G(string k) { return LuaScene.Call("get", k); }
+    static object G(string k) { return LuaScene.Global(k); }
     static object St() { return LuaScene.Call("st"); }
 
     static bool Until(Func<bool> ok, int ms)
@@ -113,7 +112,6 @@ function vcclosed() return vc.Closed end
 
     const string ProtoScript = @"
 function init() end
-function get(k) return _G[k] end
 local function f(n, p, k, x) x = x or {}; x.name, x.pos, x.kind = n, p, k; return x end
 L = {['3.7'] = {
   f('i', 2, 'int'), f('i8', 3, 'int8'), f('i16', 4, 'int16'), f('i32', 5, 'int32'), f('i64', 6, 'int64'),

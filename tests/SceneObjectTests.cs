@@ -7,25 +7,18 @@ using Xunit;
 [Collection("Engine")]
 public class SceneObjectTests
 {
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
     [Fact]
     public void Pendant_MovesPendantsOntoBones_SetsLayer_DiesWithIt()
     {
         EngineStandIn.Reset();
         var role = new GameObject("role");
-        var root = Child(role, "root");
-        var hand = Child(Child(root, "ring"), "hand");
-        var finger = Child(root, "ringfinger");
+        var root = LuaScene.Go("root", role);
+        var hand = LuaScene.Go("hand", LuaScene.Go("ring", root));
+        var finger = LuaScene.Go("ringfinger", root);
         var box = new GameObject("box");
-        var ring = Child(box, "ring");
-        var stone = Child(ring, "stone");
-        var gem = Child(box, "gem");
+        var ring = LuaScene.Go("ring", box);
+        var stone = LuaScene.Go("stone", ring);
+        var gem = LuaScene.Go("gem", box);
 
         var p = new GameObject("pendant").AddComponent<Pendant>();
         p.HangingPoint = new[] { "root/ring/hand/ring", "root/ringfinger/gem", "root/nothing" };

@@ -12,13 +12,6 @@ using Xunit;
 [Collection("Engine")]
 public class ServiceTests
 {
-    static List<string> Logs(LogType type)
-    {
-        var logs = new List<string>();
-        Application.logMessageReceived += (c, s, t) => { if (t == type) logs.Add(c); };
-        return logs;
-    }
-
     static string S(string fn, params object[] args) { return (string)LuaScene.Call(fn, args); }
 
     // Job 3: the first call finds and sizes the label, the second only sets its text.
@@ -90,7 +83,7 @@ function events() local s = table.concat(got, '|') got = {} return s end";
     {
         FB.ResetForTest();
         LuaScene.Start(FacebookLua);
-        var logs = Logs(LogType.Log);
+        var logs = LuaScene.Logs(LogType.Log);
         LuaScene.Call("fbcall", "Login");
         Assert.Equal("onLoginFail:Error Response:\nFB.Init has not been called", S("events"));
         LuaScene.Call("fbcall", "Init");
@@ -188,7 +181,7 @@ function results() local s = table.concat(got, '|') got = {} return s end");
     public void MicroPhoneInput_RecordsToBytesAndPlaysThemBack()
     {
         EngineStandIn.Reset();
-        var warnings = Logs(LogType.Warning);
+        var warnings = LuaScene.Logs(LogType.Warning);
         var mic = new MicroPhoneInput { recordTime = 1 };
         mic.Init();
         Assert.True(mic.existDevice);
@@ -218,7 +211,7 @@ function results() local s = table.concat(got, '|') got = {} return s end");
     public void MicroPhoneInput_NoDeviceClipOrSource_DoesNothingButWarn()
     {
         EngineStandIn.Reset();
-        var warnings = Logs(LogType.Warning);
+        var warnings = LuaScene.Logs(LogType.Warning);
         Microphone.pluggedIn = false;
         var mic = new MicroPhoneInput();
         mic.Init();

@@ -8,19 +8,6 @@ using Xunit;
 [Collection("Engine")]
 public class StartTests
 {
-    // A global of the live Lua state, read through Lua's own load.
-    static object G(string expr)
-    {
-        return ((LuaFunction)LuaState.main.getFunction("load").call("return " + expr)).call();
-    }
-
-    static List<string> Logs(LogType type)
-    {
-        var logs = new List<string>();
-        Application.logMessageReceived += (c, s, t) => { if (t == type) logs.Add(c); };
-        return logs;
-    }
-
     // The example program run from the project root on the shipped StreamingAssets.
     static void Example(string scene, int frames)
     {
@@ -36,13 +23,13 @@ public class StartTests
     {
         EngineStandIn.Reset();
         Example("MainLua", 3);
-        var main = Assert.IsType<MainLua>(G("Main.main"));
-        Assert.Equal(new object[] { false, Assist.Assets.encryptKey, 3L }, new[] { G("Main.encrypted"), G("Main.encryptKey"), G("frames") });
+        var main = Assert.IsType<MainLua>(LuaScene.Global("Main.main"));
+        Assert.Equal(new object[] { false, Assist.Assets.encryptKey, 3L }, new[] { LuaScene.Global("Main.encrypted"), LuaScene.Global("Main.encryptKey"), LuaScene.Global("frames") });
         EngineStandIn.Frame();
-        Assert.Equal(4L, G("frames"));
+        Assert.Equal(4L, LuaScene.Global("frames"));
 
         Debug.LogWarning("low memory");
-        Assert.Equal(new object[] { "low memory", (long)LogType.Warning }, new[] { G("lastLog.message"), G("lastLog.type") });
+        Assert.Equal(new object[] { "low memory", (long)LogType.Warning }, new[] { LuaScene.Global("lastLog.message"), LuaScene.Global("lastLog.type") });
 
         int stop = TapDB.StopCount, resume = TapDB.ResumeCount;
         EngineStandIn.Pause(true);
@@ -71,7 +58,7 @@ public class StartTests
     static object StartWithFlags(string encrypted, string debugging)
     {
         EngineStandIn.Reset();
-        errors = Logs(LogType.Error);
+        errors = LuaScene.Logs(LogType.Error);
         string dir = Path.Combine(Path.GetTempPath(), "flags-" + Guid.NewGuid().ToString("N"));
         string assist = Path.Combine(dir, "Scripts", "Assist");
         Directory.CreateDirectory(assist);
@@ -81,7 +68,7 @@ public class StartTests
         Application.streamingAssetsPath = dir;
         new GameObject("MainLua").AddComponent<MainLua>();
         EngineStandIn.Frame();
-        return G("enc");
+        return LuaScene.Global("enc");
     }
 
     // Job 2: Encrypted.txt "1" sends scripts to XXTEA, which refuses, and the program logs why.
@@ -107,11 +94,11 @@ public class StartTests
     public void MainTest_CallsTestBundleThenRunsMain()
     {
         EngineStandIn.Reset();
-        var logs = Logs(LogType.Log);
+        var logs = LuaScene.Logs(LogType.Log);
         Example("MainTest", 3);
         Assert.Equal(new[] { "10", "100" }, logs.GetRange(0, 2));
-        Assert.Equal(3L, G("frames"));
-        Assert.Null(G("Main"));
+        Assert.Equal(3L, LuaScene.Global("frames"));
+        Assert.Null(LuaScene.Global("Main"));
     }
 
     // Job 5: the role editor loads RoleEditor.lua, hands itself to init and updates it each frame.
@@ -120,7 +107,7 @@ public class StartTests
     {
         EngineStandIn.Reset();
         Example("Funny.Editors.RoleEditor", 3);
-        Assert.IsType<Funny.Editors.RoleEditor>(G("RoleEditor.editor"));
-        Assert.Equal(3L, G("frames"));
+        Assert.IsType<Funny.Editors.RoleEditor>(LuaScene.Global("RoleEditor.editor"));
+        Assert.Equal(3L, LuaScene.Global("frames"));
     }
 }
