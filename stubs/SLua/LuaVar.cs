@@ -60,46 +60,35 @@ namespace SLua
 
         public object this[string key]
         {
-            get
-            {
-                KLua L = state.lua;
-                push(L);
-                L.PushString(key);
-                L.RawGet(-2);
-                object v = LuaObject.toVar(L, state, -1);
-                L.Pop(2);
-                return v;
-            }
-            set
-            {
-                KLua L = state.lua;
-                push(L);
-                L.PushString(key);
-                LuaObject.pushValue(state.L, value);
-                L.RawSet(-3);
-                L.Pop(1);
-            }
+            get { return Get(key); }
+            set { Set(key, value); }
         }
 
         public object this[int key]
         {
-            get
-            {
-                KLua L = state.lua;
-                push(L);
-                L.RawGetInteger(-1, key);
-                object v = LuaObject.toVar(L, state, -1);
-                L.Pop(2);
-                return v;
-            }
-            set
-            {
-                KLua L = state.lua;
-                push(L);
-                LuaObject.pushValue(state.L, value);
-                L.RawSetInteger(-2, key);
-                L.Pop(1);
-            }
+            get { return Get(key); }
+            set { Set(key, value); }
+        }
+
+        object Get(object key)
+        {
+            KLua L = state.lua;
+            push(L);
+            LuaObject.pushValue(state.L, key);
+            L.RawGet(-2);
+            object v = LuaObject.toVar(L, state, -1);
+            L.Pop(2);
+            return v;
+        }
+
+        void Set(object key, object value)
+        {
+            KLua L = state.lua;
+            push(L);
+            LuaObject.pushValue(state.L, key);
+            LuaObject.pushValue(state.L, value);
+            L.RawSet(-3);
+            L.Pop(1);
         }
 
         public int length()
