@@ -44,7 +44,8 @@ function bad(r, p)
   local _, e1 = pcall(function() r.attackFrame = 'x' end)
   local _, e2 = pcall(p.setLayer, r, 1)
   local _, e3 = pcall(function() r.nothing = 1 end)
-  return e1 .. '|' .. e2 .. '|' .. e3
+  local _, e4 = pcall(function() p.PendantBox = {x = 1} end)
+  return e1 .. '|' .. e2 .. '|' .. e3 .. '|' .. e4
 end
 function layouts()
   return {['1.2'] = {{name = 'id', pos = 1, kind = 'int32'}, {name = 'name', pos = 0, kind = 'string'},
@@ -110,6 +111,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         Assert.EndsWith("bad argument #2: Int32 expected, got string", e[0]);
         Assert.Contains("cast", e[1]);
         Assert.EndsWith("no member nothing in Funny.Avatar.Role", e[2]);
+        Assert.EndsWith("bad argument #2: GameObject expected, got table", e[3]);
         EngineStandIn.Frame();
         Assert.Equal(2L, LuaScene.Global("frames"));
     }

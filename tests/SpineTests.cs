@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
@@ -23,7 +24,8 @@ public class SpineTests
 local X = Spine.Unity.SkeletonExtensions
 function init() end
 function setup(slot, bone, anim, follower, animator) S, B, A, F, N = slot, bone, anim, follower, animator end
-function colour(c, c32)
+function colour(c32)
+  local c = { r = 0.25, g = 0.5, b = 0.75, a = 1 }
   S:SetColor(c)
   local r = S.R
   X.SetColor(S, c32)
@@ -31,11 +33,12 @@ function colour(c, c32)
   X.SetColor(S.Skeleton, c)
   local a = S.A
   S:SetColorToSetupPose()
-  return { r = r, g = g, a = a, setup = S.R, sk = X.GetColor(S.Skeleton) }
+  return { r = r, g = g, a = a, setup = S.R, sk = X.GetColor(S.Skeleton).r }
 end
-function move(v, t)
-  X.SetPosition(B, v)
-  return { sp = X.GetSkeletonSpacePosition(B), w = X.GetWorldPosition(B, t) }
+function move(x, y, t)
+  X.SetPosition(B, { x = x, y = y })
+  local sp, w = X.GetSkeletonSpacePosition(B), X.GetWorldPosition(B, t)
+  return { spx = sp.x, spy = sp.y, wx = w.x, wy = w.y }
 end
 function follow()
   F.boneName = 'hand'
@@ -69,23 +72,18 @@ end";
         var follower = new GameObject("follower").AddComponent<BoneFollower>();
         LuaScene.Call("setup", slot, hand, new Spine.Animation("walk", lines, 2), follower, animator);
 
-        // Slot colour from Color and Color32, then back to the setup pose; the skeleton's own colour.
-        var c = (SLua.LuaTable)LuaScene.Call("colour", new Color(.25f, .5f, .75f, 1), new Color32(0, 51, 0, 255));
+        // Slot colour from a Lua table and a Color32, then back to the setup pose; the skeleton's own colour as a table.
+        var c = (SLua.LuaTable)LuaScene.Call("colour", new Color32(0, 51, 0, 255));
         Assert.Equal(.25, (double)c["r"], 4);
         Assert.Equal(.2, (double)c["g"], 4);
         Assert.Equal(1, (double)c["a"], 4);
         Assert.Equal(.5, (double)c["setup"], 4);
         Assert.Equal(.8f, slot.A);
-        Assert.Equal(.75f, ((Color)c["sk"]).b);
+        Assert.Equal(.25, (double)c["sk"], 4);
 
         // hand at local (2, 0) under root at (1, 0) turned 90 degrees: (1, 2) in the skeleton, (11, 2) in the world.
-        var m = (SLua.LuaTable)LuaScene.Call("move", new Vector2(2, 0), go.transform);
-        var sp = (Vector2)m["sp"];
-        var w = (Vector3)m["w"];
-        Assert.Equal(1, sp.x, 4);
-        Assert.Equal(2, sp.y, 4);
-        Assert.Equal(11, w.x, 4);
-        Assert.Equal(2, w.y, 4);
+        var m = (SLua.LuaTable)LuaScene.Call("move", 2, 0, go.transform);
+        Assert.Equal(new[] { 1.0, 2, 11, 2 }, new[] { "spx", "spy", "wx", "wy" }.Select(k => System.Math.Round((double)m[k], 4)));
 
         // The follower moves onto the bone each frame, and again when the bone moves.
         Assert.Equal(true, LuaScene.Call("follow"));
@@ -94,7 +92,7 @@ end";
         Assert.Equal(11, p.x, 4);
         Assert.Equal(2, p.y, 4);
         Assert.Equal(90, follower.transform.eulerAngles.z, 2);
-        LuaScene.Call("move", new Vector2(0, 3), go.transform);
+        LuaScene.Call("move", 0, 3, go.transform);
         EngineStandIn.Frame();
         p = follower.transform.position;
         Assert.Equal(8, p.x, 4);

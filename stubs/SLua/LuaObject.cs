@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using KeraLua;
 using LuaInterface;
+using UnityEngine;
 using KLua = KeraLua.Lua;
 
 namespace SLua
@@ -24,6 +25,14 @@ namespace SLua
 
         // Every C# function handed to Lua, kept alive for the native side.
         static readonly Dictionary<LuaCSFunction, KeraLua.LuaFunction> guards = new Dictionary<LuaCSFunction, KeraLua.LuaFunction>();
+
+        // The engine values that cross as tables of their fields; a missing field reads as 0.
+        static readonly Dictionary<Type, string[]> fieldTables = new Dictionary<Type, string[]>
+        {
+            { typeof(Vector2), new[] { "x", "y" } },
+            { typeof(Vector3), new[] { "x", "y", "z" } },
+            { typeof(Color), new[] { "r", "g", "b", "a" } },
+        };
 
         internal static void pushFunction(KLua L, LuaCSFunction f)
         {
@@ -124,6 +133,17 @@ namespace SLua
                 case TypeCode.Double:
                 case TypeCode.Decimal: L.PushNumber(Convert.ToDouble(o)); return;
             }
+            string[] fields;
+            if (fieldTables.TryGetValue(o.GetType(), out fields))
+            {
+                L.NewTable();
+                foreach (string f in fields)
+                {
+                    L.PushNumber((float)o.GetType().GetField(f).GetValue(o));
+                    L.SetField(-2, f);
+                }
+                return;
+            }
             LuaState s = LuaState.get(l);
             LuaVar v = o as LuaVar;
             if (v == null) s.pushObject(o);
@@ -211,7 +231,7 @@ namespace SLua
                 case LuaType.Boolean: return t == typeof(bool);
                 case LuaType.Number: return t.IsEnum || t.IsPrimitive && t != typeof(bool) && t != typeof(IntPtr) && t != typeof(UIntPtr);
                 case LuaType.String: return t == typeof(string) || t == typeof(byte[]);
-                case LuaType.Table: return t == typeof(LuaTable) || t.IsArray;
+                case LuaType.Table: return t == typeof(LuaTable) || t.IsArray || fieldTables.ContainsKey(t);
                 case LuaType.Function: return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
                 case LuaType.UserData: return t.IsInstanceOfType(LuaState.get(l).objOf(L, p));
             }
@@ -279,6 +299,18 @@ namespace SLua
                     break;
                 case LuaType.Table:
                     if (t == typeof(LuaTable) || t == typeof(object)) return toVar(L, s, p);
+                    string[] fields;
+                    if (fieldTables.TryGetValue(t, out fields))
+                    {
+                        object v = Activator.CreateInstance(t);
+                        foreach (string f in fields)
+                        {
+                            L.GetField(p, f);
+                            t.GetField(f).SetValue(v, (float)L.ToNumber(-1));
+                            L.Pop(1);
+                        }
+                        return v;
+                    }
                     if (!t.IsArray) break;
                     Type e = t.GetElementType();
                     Array a = Array.CreateInstance(e, (int)L.RawLen(p));
