@@ -17,8 +17,10 @@ public class Helper
     {
         if (Application.isMobilePlatform)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.renneVo.RenneVoActivity");
-            return jc.CallStatic<string>("GetTimeZone");
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.renneVo.RenneVoActivity"))
+            {
+                return jc.CallStatic<string>("GetTimeZone");
+            }
         }
         return "Asia/Shanghai";
     }
@@ -27,8 +29,10 @@ public class Helper
     {
         if (Application.isMobilePlatform)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.renneVo.RenneVoHelper");
-            jc.CallStatic("openMarket");
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.renneVo.RenneVoHelper"))
+            {
+                jc.CallStatic("openMarket");
+            }
         }
     }
 

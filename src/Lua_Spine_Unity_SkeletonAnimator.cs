@@ -104,8 +104,9 @@ public class Lua_Spine_Unity_SkeletonAnimator : SLua.LuaObject
         // No setter is given, so events can only be read from Lua.
         SLua.LuaObject.addMember(l, "events", get_events, null, true);
         // The metatable is built only after all members are added. SkeletonRenderer is named as
-        // parent so its bound members also resolve on animator objects.
-        SLua.LuaObject.createTypeMetatable(l, constructor, typeof(Spine.Unity.SkeletonAnimator), typeof(Spine.Unity.SkeletonRenderer));
+        // parent so its bound members also resolve on animator objects. No constructor is passed:
+        // the animator is a component, added to a GameObject, never made with new.
+        SLua.LuaObject.createTypeMetatable(l, null, typeof(Spine.Unity.SkeletonAnimator), typeof(Spine.Unity.SkeletonRenderer));
     }
 
 }

@@ -99,6 +99,7 @@ public class MainLua : MonoBehaviour
 
     private void OnDestroy()
     {
+        Application.logMessageReceived -= logCallback;
         if(_closeSocket != null)
         {
             _closeSocket.call();
@@ -117,10 +118,11 @@ public class MainLua : MonoBehaviour
         }
 
         if(_ls != null) {
-            // Update and the log hook are cleared before the state is disposed, so neither calls
-            // into a dead state.
+            // Update, the log hook and closeSocket are cleared before the state is disposed, so
+            // none calls into a dead state.
             _update = null;
             _logMessageReceived = null;
+            _closeSocket = null;
             _ls.luaState.Dispose(true);
             _ls = null;
         }

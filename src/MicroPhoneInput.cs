@@ -67,12 +67,12 @@ public class MicroPhoneInput
         {
             return;
         }
+        isRecording = false;
         // Only ends a recording that the device still reports as active.
         if (!Microphone.IsRecording(deviceName))
         {
             return; 
         }
-        isRecording = false;
         Microphone.End(deviceName);
     }
 

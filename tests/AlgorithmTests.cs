@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
 using Funny.SensitiveWord;
 using Funny.Utility;
 using MersenneTwister;
@@ -67,6 +68,20 @@ public class AlgorithmTests
         Assert.True(w.exist("pure evil"));
         Assert.False(w.exist("all good"));
         Assert.Equal(string.Empty, w.find("ba d"));
+
+        // Two lists parsed at once each reach their own filter; a null list matches nothing.
+        var first = Words(new string('x', 100000) + ",apple");
+        var second = Words("pear");
+        Assert.Equal("pear", Within(() => second.find("an apple, a pear")));
+        Assert.Equal("apple", Within(() => first.find("an apple, a pear")));
+        Assert.False(Within(() => Words(null).exist("anything")));
+    }
+
+    static T Within<T>(Func<T> query)
+    {
+        var task = Task.Run(query);
+        Assert.True(task.Wait(5000), "the filter answered");
+        return task.Result;
     }
 
     [Fact]

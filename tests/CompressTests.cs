@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Assist;
 using ICSharpCode.SharpZipLib.Zip;
@@ -47,6 +48,11 @@ public class CompressTests : IDisposable
         Compress.Unzip(zip, dir);
         WaitOver();
         AssertSample(dir);
+
+        // A cut archive ends the worker with an error, and over is still set.
+        File.WriteAllBytes(zip + ".cut", File.ReadAllBytes(zip).Take(40).ToArray());
+        Compress.Unzip(zip + ".cut", Path.Combine(tmp, "cut") + "/");
+        WaitOver();
     }
 
     [Fact]

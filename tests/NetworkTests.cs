@@ -127,6 +127,12 @@ V = {b = true, i = -1234567890123, i8 = -128, i16 = -32768, i32 = -2147483648, i
   u = 1 << 40, u8 = 255, u16 = 65535, u32 = 4294967295, u64 = math.maxinteger, f32 = 1.5, f64 = 0.1, s = 'héllo',
   a = {1, -2, 3}, as = {'x', 'yz'}, ps = 'set', sl = {0, 7, 255}, st = {x = 2.25, y = {{z = true}, {z = false}}},
   ms = {one = 1, two = -2}, mn = {[3] = 'c', [10] = 'j'}}
+H = {sl = {1, 2, x = 9}, st = {y = {{z = true}, nil, {z = true}}}}
+function slices(t)
+  local y = {}
+  for i, e in ipairs(t.st.y) do y[i] = tostring(e.z) end
+  return table.concat(t.sl, ',') .. '|' .. table.concat(y, ',')
+end
 function diff(a, b, p)
   for k, v in pairs(a) do
     local w, q = b[k], p .. '.' .. tostring(k)
@@ -158,5 +164,9 @@ end
         Assert.Null(LuaScene.Call("diff", t, v, "T"));
         Console.WriteLine("proto: " + b.Length + " bytes, u64 " + t["u64"] + ", f64 " + t["f64"]);
         Assert.Throws<EndOfStreamException>(() => p.Decode("3.7", new BinaryReader(new MemoryStream(b, 2, b.Length - 5))));
+
+        // A slice writes its elements 1..#t: a key beside them is left out, a hole goes as a zero value.
+        byte[] h = p.Encode("3.7", (LuaTable)G("H"));
+        Assert.Equal("1,2|true,false,true", LuaScene.Call("slices", p.Decode("3.7", new BinaryReader(new MemoryStream(h, 2, h.Length - 2)))));
     }
 }

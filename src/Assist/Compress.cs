@@ -55,74 +55,87 @@ namespace Assist
 
         static void Unzip1()
         {
-            if (!Directory.Exists(_dir))
-                Directory.CreateDirectory(_dir);
-
             ZipInputStream s = null;
-            if (_isZipFile)
+            try
             {
-                s = new ZipInputStream(File.OpenRead(_zipPath));
-            }
-            else
-            {
-                Stream ms = new MemoryStream(_zipBytes);
-                s = new ZipInputStream(ms);
-                _zipBytes = null;
-            }
-            ZipEntry theEntry;
-            string path;
-            while ((theEntry = s.GetNextEntry()) != null)
-            {
-                // Entry "a/b/c.txt" gives "a/b" and "c.txt"; a directory entry "a/b/" gives an
-                // empty file name.
-                string directoryName = Path.GetDirectoryName(theEntry.Name);
-                string fileName = Path.GetFileName(theEntry.Name);
-                if (directoryName != String.Empty)
+                if (!Directory.Exists(_dir))
+                    Directory.CreateDirectory(_dir);
+
+                if (_isZipFile)
                 {
-                    directoryName += '/';
-                    // Plain concatenation, so _dir must end with a separator: "D/" + "a/b/" gives
-                    // "D/a/b/".
-                    path = _dir + directoryName;
-                    // Entries resolving outside _dir, such as "../x", are skipped.
-                    if (!IsInsideDir(path))
-                        continue;
-                    // A file occupying the directory's path is removed first.
-                    if (File.Exists(path))
-                        File.Delete(path);
-                    Directory.CreateDirectory(path);
+                    s = new ZipInputStream(File.OpenRead(_zipPath));
                 }
-
-                if (fileName != String.Empty)
+                else
                 {
-                    path = _dir + directoryName + fileName;
-                    if (!IsInsideDir(path))
-                        continue;
-                    if (Directory.Exists(path))
-                        Directory.Delete(path, true);
-                    FileStream streamWriter = File.Create(path);
-
-                    int size = 1024;
-                    byte[] data = new byte[1024];
-                    while (true)
+                    Stream ms = new MemoryStream(_zipBytes);
+                    s = new ZipInputStream(ms);
+                    _zipBytes = null;
+                }
+                ZipEntry theEntry;
+                string path;
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    // Entry "a/b/c.txt" gives "a/b" and "c.txt"; a directory entry "a/b/" gives an
+                    // empty file name.
+                    string directoryName = Path.GetDirectoryName(theEntry.Name);
+                    string fileName = Path.GetFileName(theEntry.Name);
+                    if (directoryName != String.Empty)
                     {
-                        // Read returns 0 at the end of the current entry, not of the archive.
-                        size = s.Read(data, 0, data.Length);
-                        if (size > 0)
-                            streamWriter.Write(data, 0, size);
-                        else
-                            break;
+                        directoryName += '/';
+                        // Plain concatenation, so _dir must end with a separator: "D/" + "a/b/" gives
+                        // "D/a/b/".
+                        path = _dir + directoryName;
+                        // Entries resolving outside _dir, such as "../x", are skipped.
+                        if (!IsInsideDir(path))
+                            continue;
+                        // A file occupying the directory's path is removed first.
+                        if (File.Exists(path))
+                            File.Delete(path);
+                        Directory.CreateDirectory(path);
                     }
 
-                    streamWriter.Close();
-                    streamWriter.Dispose();
+                    if (fileName != String.Empty)
+                    {
+                        path = _dir + directoryName + fileName;
+                        if (!IsInsideDir(path))
+                            continue;
+                        if (Directory.Exists(path))
+                            Directory.Delete(path, true);
+                        // The file is closed even when a read or write fails.
+                        using (FileStream streamWriter = File.Create(path))
+                        {
+                            int size = 1024;
+                            byte[] data = new byte[1024];
+                            while (true)
+                            {
+                                // Read returns 0 at the end of the current entry, not of the archive.
+                                size = s.Read(data, 0, data.Length);
+                                if (size > 0)
+                                    streamWriter.Write(data, 0, size);
+                                else
+                                    break;
+                            }
+                        }
+                    }
                 }
-            }
 
-            theEntry = null;
-            s.Close();
-            s.Dispose();
-            _t = null;
-            over = true;
+                theEntry = null;
+            }
+            catch (Exception e)
+            {
+                // A corrupt or cut archive, or a failed write, ends the unzip; over is still set.
+                Debug.LogError(e);
+            }
+            finally
+            {
+                if (s != null)
+                {
+                    s.Close();
+                    s.Dispose();
+                }
+                _t = null;
+                over = true;
+            }
         }
 
         static bool IsInsideDir(string path)

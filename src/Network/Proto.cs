@@ -237,17 +237,17 @@ namespace Network
                             case Kind.Uint16:
                             case Kind.Uint32:
                             case Kind.Uint64:
-                                // Sized from length() for fixed-width elements, while the writer
-                                // walks every entry with foreach; the two agree only when the
-                                // table is a plain sequence.
+                                // Sized from length(), as the writer writes elements 1..length()
+                                // and nothing else; a hole is written as a zero value.
                                 size += ((SLua.LuaTable)value).length() * GetFieldSize(type.Elem, null);
                                 break;
 
                             default:
                                 {
-                                    foreach (var de in (SLua.LuaTable)value)
+                                    t = (SLua.LuaTable)value;
+                                    for (int i = 1, count = t.length(); i <= count; i++)
                                     {
-                                        size += GetFieldSize(type.Elem, de.value);
+                                        size += GetFieldSize(type.Elem, t[i]);
                                     }
                                 }
                                 break;
@@ -261,7 +261,7 @@ namespace Network
                     }
                     // The length prefix counts UTF-8 bytes, not characters; for example "é" costs
                     // 2 + 2 = 4 bytes.
-                    return 2 + Encoding.UTF8.GetByteCount((string)value);
+                    return 2 + Encoding.UTF8.GetByteCount(Convert.ToString(value));
                 case Kind.Struct:
                     if (null == value)
                     {
@@ -496,9 +496,9 @@ namespace Network
                         // Convert.ToUInt16 throws when the count is above 65535, and Send catches
                         // this and closes the connection.
                         writer.Write(Convert.ToUInt16(count));
-                        foreach (var de in t)
+                        for (int i = 1; i <= count; i++)
                         {
-                            WriteField(writer, type.Elem, de.value);
+                            WriteField(writer, type.Elem, t[i]);
                         }
                     }
                     break;
@@ -660,9 +660,10 @@ namespace Network
                         }
                         else
                         {
-                            // Non-string keys are turned into int indices, so a 64-bit or
-                            // fractional key loses its range or fraction here.
-                            ReadField(reader, type.Elem, Convert.ToInt32(tmp[i]), table);
+                            // Other keys are stored as they were read, so a 64-bit or
+                            // fractional key keeps its range and fraction.
+                            ReadField(reader, type.Elem, 0, tmp);
+                            table[tmp[i]] = tmp[0];
                         }
                     }
                     break;
@@ -767,7 +768,8 @@ namespace Network
                         }
                         else
                         {
-                            ReadField(reader, type.Elem, Convert.ToInt32(tmp[i]), table);
+                            ReadField(reader, type.Elem, 0, tmp);
+                            table[tmp[i]] = tmp[0];
                         }
                     }
                     break;

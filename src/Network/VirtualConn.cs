@@ -35,7 +35,7 @@ namespace Network
             catch (Exception e)
             {
                 Debug.Log(e.Message);
-                conn.Close();
+                Close();
             }
         }
 
@@ -89,7 +89,7 @@ namespace Network
             catch (Exception e)
             {
                 Debug.Log(e.Message);
-                conn.Close();
+                Close();
             }
         }
 

@@ -70,6 +70,18 @@ namespace SLua
             set { Set(key, value); }
         }
 
+        // Lua holds no nil or NaN key: setting one throws here, as no C# frame may raise a Lua error.
+        public object this[object key]
+        {
+            get { return Get(key); }
+            set
+            {
+                if (key == null || (key is double && double.IsNaN((double)key)) || (key is float && float.IsNaN((float)key)))
+                    throw new ArgumentException("table index is nil or NaN");
+                Set(key, value);
+            }
+        }
+
         object Get(object key)
         {
             KLua L = state.lua;

@@ -12,7 +12,7 @@ namespace UnityEngine
         public AndroidJavaException(string message) : base(message) { }
     }
 
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         readonly Type type;
 
@@ -22,6 +22,9 @@ namespace UnityEngine
                 if ((type = a.GetType(className)) != null) return;
             throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
         }
+
+        // No native reference is held here, so there is nothing to release.
+        public void Dispose() { }
 
         public void CallStatic(string methodName, params object[] args) { Dispatch(type, null, methodName, args); }
 

@@ -25,36 +25,42 @@ namespace Funny.Notification
         /// </summary>
         public static int SendNotification(int id, long delayMs, string title, string message, Color32 bgColor, bool sound = true, bool vibrate = true, bool lights = true, string bigIcon = "")
         {
-            AndroidJavaClass njc = new AndroidJavaClass(fullClassName);
-            if (null != njc)
+            using (AndroidJavaClass njc = new AndroidJavaClass(fullClassName))
             {
-                // Argument order must match the Java method. Message is sent twice and flags go as
-                // 0/1. Colour packs as 0xRRGGBB, for example (255,128,0) becomes
-                // 255*65536+128*256+0 = 16744448.
-                njc.CallStatic("SetNotification", new object[]
+                if (null != njc)
                 {
-                    id, delayMs, title, message, message, sound  ? 1 : 0, vibrate? 1 : 0, lights ? 1 : 0, 
-                    bigIcon, "notify_icon_small", bgColor.r * 65536 + bgColor.g * 256 + bgColor.b, Application.bundleIdentifier
-                });
+                    // Argument order must match the Java method. Message is sent twice and flags go as
+                    // 0/1. Colour packs as 0xRRGGBB, for example (255,128,0) becomes
+                    // 255*65536+128*256+0 = 16744448.
+                    njc.CallStatic("SetNotification", new object[]
+                    {
+                        id, delayMs, title, message, message, sound  ? 1 : 0, vibrate? 1 : 0, lights ? 1 : 0, 
+                        bigIcon, "notify_icon_small", bgColor.r * 65536 + bgColor.g * 256 + bgColor.b, Application.bundleIdentifier
+                    });
+                }
             }
             return id;
         }
 
         public static void CancelNotification(int id)
         {
-            AndroidJavaClass jc = new AndroidJavaClass(fullClassName);
-            if (null != jc)
+            using (AndroidJavaClass jc = new AndroidJavaClass(fullClassName))
             {
-                jc.CallStatic("CancelNotification", id);
+                if (null != jc)
+                {
+                    jc.CallStatic("CancelNotification", id);
+                }
             }
         }
 
         public static void CancelAll()
         {
-            AndroidJavaClass jc = new AndroidJavaClass(fullClassName);
-            if (null != jc)
+            using (AndroidJavaClass jc = new AndroidJavaClass(fullClassName))
             {
-                jc.CallStatic("CancelAll");
+                if (null != jc)
+                {
+                    jc.CallStatic("CancelAll");
+                }
             }
         }
     }

@@ -14,21 +14,22 @@ namespace Funny.SensitiveWord
     public class SensitiveWord
     {
         TreeNode treeRoot;
-        private bool isReady;
+        private volatile bool isReady;
 
         public SensitiveWord()
         {
         }
 
         /// <summary>
-        /// The comma-separated list is parsed asynchronously. A null list is logged and still
-        /// passed to the parser.
+        /// The comma-separated list is parsed asynchronously. A null list is logged and parsed as
+        /// an empty one.
         /// </summary>
         public void setWorlds(string _words)
         {
             if (_words == null)
             {
                 Debug.LogError("_words is null");
+                _words = string.Empty;
             }
 
             resourceLoadDelegate = new ParserFinshDelegate(finshDelegate);
@@ -101,7 +102,7 @@ namespace Funny.SensitiveWord
 
         internal delegate void ParserFinshDelegate(TreeNode node);
 
-        internal static event ParserFinshDelegate resourceLoadDelegate;
+        internal event ParserFinshDelegate resourceLoadDelegate;
 
         /// <summary>
         /// Returns the first complete word found, scanning left to right, or empty. The candidate
