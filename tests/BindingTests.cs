@@ -55,7 +55,7 @@ function restart() M:Restart() end
         Assert.Equal(true, G("over"));
     }
 
-    // Main.lua reaches every class of job 7 from init; a wrong argument is a Lua error pcall catches; Restart from Lua.
+    // Main.lua reaches every other class marked CustomLuaClass from init; a wrong argument is a Lua error pcall catches; Restart from Lua.
     [Fact]
     public void LuaScriptReachesEveryBoundClass_RestartsLater_WrongArgumentIsALuaError()
     {

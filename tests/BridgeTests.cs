@@ -54,7 +54,7 @@ end
 msg = {id = 42, name = 'hero', hp = {3, 500}}
 ";
 
-    // Job 6: Lua reads and writes Role's fields, Transforms included.
+    // Lua reads and writes Role's fields, Transforms included.
     [Fact]
     public void Role_FieldsReadAndWrittenFromLua()
     {
@@ -67,7 +67,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         Assert.Same(role.headNub, role.shadow);
     }
 
-    // Job 6: Pendant's properties hang the pendant from Lua, setLayer and the box path; IsNull sees it die with the pendant.
+    // Pendant's properties hang the pendant from Lua, setLayer and the box path; IsNull sees it die with the pendant.
     [Fact]
     public void Pendant_FromLua_HangsSetsLayer_IsNullAfterDestroy()
     {
@@ -86,7 +86,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         Assert.Equal("truefalse", LuaScene.Call("isnull", ring, role));
     }
 
-    // Job 6: one listener per object; handlers assigned, added, removed from Lua, called by Update and OnGUI.
+    // One listener per object; handlers assigned, added, removed from Lua, called by Update and OnGUI.
     [Fact]
     public void GoEventListener_HandlersFromLua()
     {
@@ -100,7 +100,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         Assert.Equal("htrue,htrue", LuaScene.Call("log"));
     }
 
-    // Job 6: a wrong value, self or member is a Lua error with its message; the game runs on.
+    // A wrong value, self or member is a Lua error with its message; the game runs on.
     [Fact]
     public void WrongArguments_AreLuaErrors()
     {
@@ -116,7 +116,7 @@ msg = {id = 42, name = 'hero', hp = {3, 500}}
         Assert.Equal(2L, LuaScene.Global("frames"));
     }
 
-    // Job 9: Proto takes its layouts as Lua tables, encodes a Lua table in Pos order and decodes into one.
+    // Proto takes its layouts as Lua tables, encodes a Lua table in Pos order and decodes into one.
     [Fact]
     public void Proto_LayoutsEncodeAndDecodeLuaTables()
     {

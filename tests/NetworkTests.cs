@@ -47,7 +47,7 @@ function vcclosed() return vc.Closed end
 
     static bool Got(string s, int ms) { return Until(() => ((string)G("got")).Contains(s), ms); }
 
-    // Job 8 from Lua: connect (and ConnectFailed), Dail, Send, echo into onProcess, reconnect after a drop, TryReconnFailed, Close.
+    // From Lua: connect (and ConnectFailed), Dail, Send, echo into onProcess, reconnect after a drop, TryReconnFailed, Close.
     [Fact]
     public void LuaConnectsDialsEchoesReconnectsAndCloses()
     {
@@ -145,7 +145,7 @@ function diff(a, b, p)
 end
 ";
 
-    // Job 9: one layout from Lua tables holding every kind round-trips through Encode/Decode; fields go in Pos order; a short body fails.
+    // One layout from Lua tables holding every kind round-trips through Encode/Decode; fields go in Pos order; a short body fails.
     [Fact]
     public void ProtoRoundTripsEveryKindFromLuaTables()
     {

@@ -14,7 +14,7 @@ public class ServiceTests
 {
     static string S(string fn, params object[] args) { return (string)LuaScene.Call(fn, args); }
 
-    // Job 3: the first call finds and sizes the label, the second only sets its text.
+    // The first call finds and sizes the label, the second only sets its text.
     [Fact]
     public void ShowInfo_SetsTheLoadingLabel_ThenReusesIt()
     {
@@ -35,7 +35,7 @@ public class ServiceTests
         Assert.Equal(300, label.width);
     }
 
-    // Job 20: each Log call from Lua reaches BuglyAgent unchanged.
+    // Each Log call from Lua reaches BuglyAgent unchanged.
     [Fact]
     public void Log_FromLua_HandsEverySettingToBugly()
     {
@@ -45,7 +45,7 @@ public class ServiceTests
             new object[] { BuglyAgent.AppId, BuglyAgent.Channel, BuglyAgent.Version, BuglyAgent.User, BuglyAgent.Delay, BuglyAgent.AutoQuitApplication, BuglyAgent.ExceptionHandlerEnabled });
     }
 
-    // Job 21: both forms pack flags as 0/1 and colour as 0xRRGGBB; cancel one, cancel all.
+    // Both forms pack flags as 0/1 and colour as 0xRRGGBB; cancel one, cancel all.
     [Fact]
     public void Notifications_ScheduleWithPackedValues_CancelOne_CancelAll()
     {
@@ -77,7 +77,7 @@ function fbcall(m, ...) return fb[m](fb, ...) end
 function ev(m, ...) return Funny.Passport.FacebookLogEvent[m](...) end
 function events() local s = table.concat(got, '|') got = {} return s end";
 
-    // Job 22: Lua callbacks see init, login outcomes, tokens, friends and log out.
+    // Lua callbacks see init, login outcomes, tokens, friends and log out.
     [Fact]
     public void Facebook_FromLua_InitLoginTokensFriendsLogOut()
     {
@@ -114,7 +114,7 @@ function events() local s = table.concat(got, '|') got = {} return s end";
         Assert.Equal(new object[] { false, "", "" }, new object[] { LuaScene.Call("fbcall", "IsLoggedIn"), S("fbcall", "UserId"), S("events") });
     }
 
-    // Job 22: events before init are dropped; value 0 sends none; Init again activates at once.
+    // Events before init are dropped; value 0 sends none; Init again activates at once.
     [Fact]
     public void FacebookLogEvent_FromLua_DropsEventsUntilInit()
     {
@@ -129,7 +129,7 @@ function events() local s = table.concat(got, '|') got = {} return s end";
         Assert.Equal(new[] { "ActivateApp", "level", "buy=2.5", "ActivateApp" }, FB.AppEvents);
     }
 
-    // Job 23: one instance; results wait until update hands them to Lua; store calls reach the stand-in.
+    // One instance; results wait until update hands them to Lua; store calls reach the stand-in.
     [Fact]
     public void GooglePay_FromLua_OneInstance_ResultsHandedOnInUpdate_StoreCalls()
     {
@@ -160,7 +160,7 @@ function results() local s = table.concat(got, '|') got = {} return s end");
             "QueryByProductIdList(a,b)", "Consumption(inapp, gem_100)", "EnableLog(true)", "EnableLog(false)", "InstallationGooglePay(com.android.vending)" }, SFGooglePlay.Calls);
     }
 
-    // Job 24: desktop answers a fixed zone and opens nothing; Android asks the Java side.
+    // Desktop answers a fixed zone and opens nothing; Android asks the Java side.
     [Fact]
     public void Helper_FromLua_DesktopAndMobile()
     {
@@ -176,7 +176,7 @@ function results() local s = table.concat(got, '|') got = {} return s end");
         Assert.Equal(opened + 1, RenneVoHelper.MarketRequests);
     }
 
-    // Job 25: record, stop, samples to bytes and back into a clip that plays and stops.
+    // Record, stop, samples to bytes and back into a clip that plays and stops.
     [Fact]
     public void MicroPhoneInput_RecordsToBytesAndPlaysThemBack()
     {
@@ -206,7 +206,7 @@ function results() local s = table.concat(got, '|') got = {} return s end");
         Assert.Empty(warnings);
     }
 
-    // Job 25: without a device nothing records; a missing clip, data or source only warns.
+    // Without a device nothing records; a missing clip, data or source only warns.
     [Fact]
     public void MicroPhoneInput_NoDeviceClipOrSource_DoesNothingButWarn()
     {

@@ -17,7 +17,7 @@ public class StartTests
         finally { Directory.SetCurrentDirectory(cwd); }
     }
 
-    // Job 1: init gets the MainLua and flags, update runs each frame, logs reach Lua, TapDB hears of pause/quit on mobile only, destroy calls closeSocket.
+    // Lua init gets the MainLua and flags, update runs each frame, logs reach Lua, TapDB hears of pause/quit on mobile only, destroy calls closeSocket.
     [Fact]
     public void Game_StartsFromTheExample()
     {
@@ -71,7 +71,7 @@ public class StartTests
         return LuaScene.Global("enc");
     }
 
-    // Job 2: Encrypted.txt "1" sends scripts to XXTEA, which refuses, and the program logs why.
+    // Encrypted.txt "1" sends scripts to XXTEA, which refuses, and the program logs why.
     [Fact]
     public void EncryptedScripts_AreRefusedAndTheErrorLogged()
     {
@@ -80,7 +80,7 @@ public class StartTests
         Assert.Contains(errors, e => e.Contains("XXTEA: encrypted scripts are not decoded"));
     }
 
-    // Job 2: OnlineDebugging.txt "1" overrides Encrypted.txt; only the exact "1" counts.
+    // OnlineDebugging.txt "1" overrides Encrypted.txt; only the exact "1" counts.
     [Fact]
     public void ScriptFlags_DebuggingTurnsItOff_TrailingNewlineIsNotOn()
     {
@@ -89,7 +89,7 @@ public class StartTests
         Assert.Null(StartWithFlags("1", "1\n"));
     }
 
-    // Job 4: MainTest calls the native TestBundle, then loads Scripts.Main and updates it each frame.
+    // MainTest calls the native TestBundle, then loads Scripts.Main and updates it each frame.
     [Fact]
     public void MainTest_CallsTestBundleThenRunsMain()
     {
@@ -101,7 +101,7 @@ public class StartTests
         Assert.Null(LuaScene.Global("Main"));
     }
 
-    // Job 5: the role editor loads RoleEditor.lua, hands itself to init and updates it each frame.
+    // The role editor loads RoleEditor.lua, hands itself to init and updates it each frame.
     [Fact]
     public void RoleEditor_InitsWithItselfAndUpdates()
     {
