@@ -133,9 +133,7 @@ public class Pendant : MonoBehaviour
 	
 		string[] paths 			= hangingPointPath.Split(new char[]{'/'});
 		string 	destEndStr 		= paths[paths.Length-1];
-		string 	hangingPointPath1 	= paths.Length > 1 ? hangingPointPath.Substring(0, hangingPointPath.Length - destEndStr.Length - 1) : hangingPointPath;
-				
-		return hangingPointPath1;
+		return paths.Length > 1 ? hangingPointPath.Substring(0, hangingPointPath.Length - destEndStr.Length - 1) : hangingPointPath;
 	}
 
 	private void movePendant2Role(string path){

@@ -39,7 +39,7 @@ namespace Assist
             _isZipFile = true;
             _zipPath = zipPath;
             _dir = dir;
-            _t = new Thread(Unzip1);
+            _t = new Thread(UnzipOnThread);
             _t.Start();
         }
         public static void UnzipByBytes(WWW www, string dir)
@@ -49,11 +49,11 @@ namespace Assist
             // The bytes are taken here on the calling thread, not inside the worker.
             _zipBytes = www.bytes;
             _dir = dir;
-            _t = new Thread(Unzip1);
+            _t = new Thread(UnzipOnThread);
             _t.Start();
         }
 
-        static void Unzip1()
+        static void UnzipOnThread()
         {
             ZipInputStream s = null;
             try

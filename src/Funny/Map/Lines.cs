@@ -7,7 +7,7 @@ namespace Funny.Map
     public class Lines
     {
         //######################################为了加速
-        private int _tempX;
+        private int _lastBucket;
         private List<Line> _lines;
         private Dictionary<int, List<Line>> _dict = new Dictionary<int, List<Line>>();
         /// <summary>
@@ -33,9 +33,9 @@ namespace Funny.Map
 
             // A segment goes into every bucket it spans, e.g. x from 3 to 7 lands in buckets 1, 2
             // and 3.
-            int min1 = Mathf.FloorToInt(line.minX * _scale);
-            int max1 = Mathf.FloorToInt(line.maxX * _scale);
-            for (int i = min1; i <= max1; ++i)
+            int minBucket = Mathf.FloorToInt(line.minX * _scale);
+            int maxBucket = Mathf.FloorToInt(line.maxX * _scale);
+            for (int i = minBucket; i <= maxBucket; ++i)
             {
                 if (!_dict.ContainsKey(i)) { _dict[i] = new List<Line>(); }
                 _dict[i].Add(line);
@@ -59,13 +59,13 @@ namespace Funny.Map
 
         public List<Line> getLines(float x)
         {
-            int t = Mathf.FloorToInt(x * _scale);
+            int bucket = Mathf.FloorToInt(x * _scale);
             // Reuses the last bucket's list while x stays in it; a missing bucket returns null and
             // is looked up again next call.
-            if(_tempX != t || _lines == null)
+            if(_lastBucket != bucket || _lines == null)
             {
-                _tempX = t;
-                _lines = _dict.ContainsKey(t) ? _dict[t] : null;
+                _lastBucket = bucket;
+                _lines = _dict.ContainsKey(bucket) ? _dict[bucket] : null;
             }
             return _lines;
         }

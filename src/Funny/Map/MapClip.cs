@@ -10,10 +10,10 @@ namespace Funny.Map
 			// Gives a zero size when no child named ItemLocked exists.
 			var itemLockedTransform = itemLockedParent.FindChild("ItemLocked");
             if (itemLockedTransform == null) { return new Vector2(0, 0); }
-            return GetClipSize1(itemLockedTransform);
+            return GetItemLockedClipSize(itemLockedTransform);
         }
 
-        public static Vector2 GetClipSize1(Transform itemLocked)
+        public static Vector2 GetItemLockedClipSize(Transform itemLocked)
         {
             var meshFilter = (MeshFilter)itemLocked.GetComponent(typeof(MeshFilter));
             if (meshFilter != null && meshFilter.sharedMesh != null)
