@@ -37,8 +37,7 @@ public class MicroPhoneInput
     //检查是否有麦克风输入设备
     public void Init()
     {
-        string[] tmpDeviceArr = Microphone.devices;
-        existDevice = tmpDeviceArr.Length > 0;
+        existDevice = Microphone.devices.Length > 0;
 
         if (!existDevice)
         {
@@ -87,37 +86,37 @@ public class MicroPhoneInput
         // order, so 44100 samples give 176400 bytes.
         float[] floatData = new float[length];
         clip.GetData(floatData, 0);
-        byte[] intData = new byte[length * 4];
+        byte[] byteData = new byte[length * 4];
         for (int i = 0; i < length; i ++)
         {
             byte[] data = System.BitConverter.GetBytes(floatData[i]);
-            intData[i * 4] = data[0];
-            intData[i * 4 + 1] = data[1];
-            intData[i * 4 + 2] = data[2];
-            intData[i * 4 + 3] = data[3];
+            byteData[i * 4] = data[0];
+            byteData[i * 4 + 1] = data[1];
+            byteData[i * 4 + 2] = data[2];
+            byteData[i * 4 + 3] = data[3];
         }
         // Only length 0 reaches this, and it returns null instead of an empty array.
-        if(intData == null || intData.Length <= 0)
+        if(byteData == null || byteData.Length <= 0)
         {
-            Debug.LogWarning("GetClipData intData is null");
+            Debug.LogWarning("GetClipData byteData is null");
             return null;
         }
-        return intData;
+        return byteData;
     }
 
-    public void SetClipData(byte[] intArr)
+    public void SetClipData(byte[] byteData)
     {
-        if(intArr == null || intArr.Length == 0)
+        if(byteData == null || byteData.Length == 0)
         {
             Debug.LogWarning("clipdata is null");
             return;
         }
         // The byte length must be a multiple of 4, or the trailing partial sample makes ToSingle
         // throw.
-        float[] floatData = new float[intArr.Length / 4];
-        for(int i = 0; i < intArr.Length; i += 4)
+        float[] floatData = new float[byteData.Length / 4];
+        for(int i = 0; i < byteData.Length; i += 4)
         {
-            floatData[i/4] = System.BitConverter.ToSingle(intArr, i);
+            floatData[i/4] = System.BitConverter.ToSingle(byteData, i);
         }
 
         // An existing clip, such as the last recording, is reused. Data is written from sample 0,
@@ -129,9 +128,9 @@ public class MicroPhoneInput
         clip.SetData(floatData, 0);
     }
 
-    public void Play(byte[] intArr)
+    public void Play(byte[] byteData)
     {
-        SetClipData(intArr);
+        SetClipData(byteData);
         Play();
     }
 

@@ -95,18 +95,10 @@ public class Pendant : MonoBehaviour
 	private void upLayer(GameObject obj,int layer){
 	
 		obj.layer = layer;
-		Transform _trans = obj.transform;
-		int num = _trans.childCount;
-		if(num>=0)
+		Transform trans = obj.transform;
+		for(int i = 0,count = trans.childCount;i<count;++i)
 		{
-			for(int i = 0,count = num;i<count;++i)
-			{
-				Transform _child = _trans.GetChild(i);
-				GameObject go = _child.gameObject;
-				
-				upLayer(go,layer);
-				
-			}
+			upLayer(trans.GetChild(i).gameObject,layer);
 		}
 	}
 
@@ -132,18 +124,18 @@ public class Pendant : MonoBehaviour
 	public string getHangingPointBoxPath(string hangingPointPath){
 	
 		string[] paths 			= hangingPointPath.Split(new char[]{'/'});
-		string 	destEndStr 		= paths[paths.Length-1];
-		return paths.Length > 1 ? hangingPointPath.Substring(0, hangingPointPath.Length - destEndStr.Length - 1) : hangingPointPath;
+		string 	pendantName 		= paths[paths.Length-1];
+		return paths.Length > 1 ? hangingPointPath.Substring(0, hangingPointPath.Length - pendantName.Length - 1) : hangingPointPath;
 	}
 
 	private void movePendant2Role(string path){
 
 		string[] paths = path.Split(new char[]{'/'});
-		string 	destEndStr 		= paths[paths.Length-1];
-		Transform boxPendantT 	= pendantBoxT.Find(destEndStr);
+		string 	pendantName 		= paths[paths.Length-1];
+		Transform boxPendantT 	= pendantBoxT.Find(pendantName);
 
 		if(boxPendantT == null){
-			Debug.LogError("can't find the pendant :" + destEndStr);
+			Debug.LogError("can't find the pendant :" + pendantName);
 			return;
 		}
 

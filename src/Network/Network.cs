@@ -64,7 +64,7 @@ namespace Network
             bool result = false;
             status = NetworkStatus.TryReconn;
             Thread threadToKill = null;
-            Action ReconnActionOnExtraThread = new Action(() =>
+            Action reconnAction = new Action(() =>
             {
                 // Captured so the timeout branch can abort this thread if the reconnect hangs.
                 threadToKill = Thread.CurrentThread; // 先获得当前线程句柄
@@ -75,12 +75,12 @@ namespace Network
 
             // Runs the reconnect on a thread-pool thread and blocks the caller for at most 10
             // seconds.
-            IAsyncResult Ret = ReconnActionOnExtraThread.BeginInvoke(null, null); // 另开线程执行Action
+            IAsyncResult asyncResult = reconnAction.BeginInvoke(null, null); // 另开线程执行Action
             // 另开线程执行Action超时判定
-            if (Ret.AsyncWaitHandle.WaitOne(new TimeSpan(0, 0, 10)))
+            if (asyncResult.AsyncWaitHandle.WaitOne(new TimeSpan(0, 0, 10)))
             {
                 // 结束异步调用并获取返回值
-                ReconnActionOnExtraThread.EndInvoke(Ret);
+                reconnAction.EndInvoke(asyncResult);
                 //设置状态为已经连接
                 status = NetworkStatus.Connected;
                 result = true; // 成功

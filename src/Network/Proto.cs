@@ -88,11 +88,6 @@ namespace Network
         private Dictionary<string, List<Field>> _protoOut;
 
         /// <summary>
-        /// Not used by any code in this class.
-        /// </summary>
-        private static Dictionary<string, int> du;
-
-        /// <summary>
         /// Maps a layout's kind string to a Kind; any other string throws, so an unknown kind stops
         /// Init.
         /// </summary>
@@ -640,9 +635,9 @@ namespace Network
                     t[name] = Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadUInt16()));
                     break;
                 case Kind.Struct:
-                    SLua.LuaTable tt = new SLua.LuaTable(SLua.LuaState.main);
-                    t[name] = tt;
-                    ReadFields(reader, type.Fields, tt);
+                    SLua.LuaTable structTable = new SLua.LuaTable(SLua.LuaState.main);
+                    t[name] = structTable;
+                    ReadFields(reader, type.Fields, structTable);
                     break;
                 case Kind.Map:
                     int mapCount = reader.ReadUInt16();
@@ -750,9 +745,9 @@ namespace Network
                     t[name] = Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadUInt16()));
                     break;
                 case Kind.Struct:
-                    SLua.LuaTable tt = new SLua.LuaTable(SLua.LuaState.main);
-                    t[name] = tt;
-                    ReadFields(reader, type.Fields, tt);
+                    SLua.LuaTable structTable = new SLua.LuaTable(SLua.LuaState.main);
+                    t[name] = structTable;
+                    ReadFields(reader, type.Fields, structTable);
                     break;
                 case Kind.Map:
                     int mapCount = reader.ReadUInt16();
@@ -809,13 +804,13 @@ namespace Network
             List<Field> fields = new List<Field>();
             foreach (var de in t)
             {
-                SLua.LuaTable ff = (SLua.LuaTable)de.value;
-                Field f = new Field();
-                f.Name = (string)ff["name"];
-                f.Pos = Convert.ToInt32(ff["pos"]);
+                SLua.LuaTable fieldTable = (SLua.LuaTable)de.value;
+                Field field = new Field();
+                field.Name = (string)fieldTable["name"];
+                field.Pos = Convert.ToInt32(fieldTable["pos"]);
                 
-                f.Type = DecodeType(ff);
-                fields.Add(f);
+                field.Type = DecodeType(fieldTable);
+                fields.Add(field);
             }
             //这个是for andriod的问题，机器获取newfield的顺序不固定，需要再排序下
             fields.Sort();
@@ -872,16 +867,16 @@ namespace Network
         /// </summary>
         public byte[] Encode(string key, SLua.LuaTable t)
         {
-            const int _size = 2;
-            string[] ss = key.Split(new char[] { '.' });
-            byte major = Convert.ToByte(ss[0]);
-            byte minor = Convert.ToByte(ss[1]);
+            const int headerSize = 2;
+            string[] parts = key.Split(new char[] { '.' });
+            byte major = Convert.ToByte(parts[0]);
+            byte minor = Convert.ToByte(parts[1]);
 
             List<Field> fields = GetInFields(key);
             var size = GetFieldsSize(fields, t);
             // Exact-size buffer: two header bytes plus the field size. If the writer's output
             // exceeds this, the stream throws.
-            byte[] buffer = new byte[_size+size];
+            byte[] buffer = new byte[headerSize+size];
             using (MemoryStream stream = new MemoryStream(buffer))
             {
                 using (BinaryWriter writer = new BinaryWriter(stream))

@@ -22,11 +22,11 @@ namespace Funny.Map
                 var parent = itemLocked.parent;
                 
                 // Scaled by the parent's local scale, not the item's own.
-                var splitX = parent.localScale.x;
-                var splitY = parent.localScale.y;
+                var scaleX = parent.localScale.x;
+                var scaleY = parent.localScale.y;
 
-                size.x = size.x * splitX;
-                size.y = size.y * splitY;
+                size.x = size.x * scaleX;
+                size.y = size.y * scaleY;
 
                 // Depth is dropped when the size becomes a Vector2.
                 return size;

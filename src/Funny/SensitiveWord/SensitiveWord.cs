@@ -32,14 +32,14 @@ namespace Funny.SensitiveWord
                 _words = string.Empty;
             }
 
-            resourceLoadDelegate = new ParserFinshDelegate(finshDelegate);
+            parserFinished = new ParserFinishDelegate(finishDelegate);
             // Foreground thread, so an unfinished parse keeps the process alive.
             new Thread(new ParameterizedThreadStart(parser)) { IsBackground = false }.Start(_words);
         }
 
-        void finshDelegate(TreeNode node)
+        void finishDelegate(TreeNode node)
         {
-            Debug.Log("finshDelegate");
+            Debug.Log("finishDelegate");
             treeRoot = node;
             isReady = true;
         }
@@ -53,18 +53,18 @@ namespace Funny.SensitiveWord
             // trailing or double commas, is kept.
             string[] words = Regex.Split(str, ",");
             int i = words.Length;
-            List<string> arrayList = new List<string>();
+            List<string> uniqueWords = new List<string>();
             for (int j = 0; j < i; j++)
             {
-                string _jj = words[j];
-                if (!arrayList.Contains(_jj))
+                string word = words[j];
+                if (!uniqueWords.Contains(word))
                 {
-                    arrayList.Add(_jj);
+                    uniqueWords.Add(word);
                 }
             }
 
-            TreeNode node = this.register(arrayList.ToArray());
-            resourceLoadDelegate.Invoke(node);
+            TreeNode node = this.register(uniqueWords.ToArray());
+            parserFinished.Invoke(node);
         }
         /// <summary>
         /// Builds the trie. A node is a leaf only where a word ends and nothing longer follows it,
@@ -77,32 +77,32 @@ namespace Funny.SensitiveWord
             {
                 string word = words[j];
                 int len = word.Length;
-                TreeNode n_treeRoot = newTreeRoot;
+                TreeNode node = newTreeRoot;
                 for (int l = 0; l < len; l++)
                 {
-                    n_treeRoot.isLeaf = false;
-                    string _str = word.Substring(l, 1);
-                    TreeNode hasNode = n_treeRoot.getChild(_str);
-                    if (hasNode != null)
+                    node.isLeaf = false;
+                    string character = word.Substring(l, 1);
+                    TreeNode child = node.getChild(character);
+                    if (child != null)
                     {
-                        n_treeRoot = hasNode;
+                        node = child;
                         // A shorter word already ends here, so any longer word with the same
                         // prefix adds nothing, because the shorter one always matches first.
-                        if (n_treeRoot.isLeaf)
+                        if (node.isLeaf)
                             break;
                     }
                     else
-                        n_treeRoot = n_treeRoot.setChild(_str);
+                        node = node.setChild(character);
                 }
-                if (!n_treeRoot.isLeaf)
-                    n_treeRoot.isLeaf = true;
+                if (!node.isLeaf)
+                    node.isLeaf = true;
             }
             return newTreeRoot;
         }
 
-        internal delegate void ParserFinshDelegate(TreeNode node);
+        internal delegate void ParserFinishDelegate(TreeNode node);
 
-        internal event ParserFinshDelegate resourceLoadDelegate;
+        internal event ParserFinishDelegate parserFinished;
 
         /// <summary>
         /// Returns the first complete word found, scanning left to right, or empty. The candidate
@@ -114,29 +114,29 @@ namespace Funny.SensitiveWord
             List<TreeNode> result = new List<TreeNode>();
             for (int i = source.Length, l = 0; l < i; l++)
             {
-                string _current = source.Substring(l, 1);
+                string character = source.Substring(l, 1);
                 // Goes through the candidates present at the start of this character in FIFO
                 // order. New candidates are appended at the end and are not revisited.
                 for (int j = result.Count; j > 0; j--)
                 {
-                    TreeNode temp = result[0];
+                    TreeNode candidate = result[0];
                     result.RemoveAt(0);
-                    TreeNode n_temp = temp.getChild(_current);
-                    if (n_temp != null)
+                    TreeNode next = candidate.getChild(character);
+                    if (next != null)
                     {
-                        if (n_temp.isLeaf)
-                            return n_temp.getWord();
+                        if (next.isLeaf)
+                            return next.getWord();
                         else
-                            result.Add(n_temp);
+                            result.Add(next);
                     }
                 }
-                TreeNode t_temp = treeRoot.getChild(_current);
-                if (t_temp != null)
+                TreeNode start = treeRoot.getChild(character);
+                if (start != null)
                 {
-                    if (t_temp.isLeaf)
-                        return t_temp.getWord();
+                    if (start.isLeaf)
+                        return start.getWord();
                     else
-                        result.Add(t_temp);
+                        result.Add(start);
                 }
             }
             return string.Empty;
@@ -186,8 +186,7 @@ namespace Funny.SensitiveWord
         public bool exist(string source)
         {
             WaitReady();
-            string result = string.Empty;
-            result = this.find(source);
+            string result = this.find(source);
             if (result != string.Empty)
                 return true;
             else
@@ -237,23 +236,23 @@ namespace Funny.SensitiveWord
         public string getWord()
         {
             string word = this.key;
-            TreeNode p_node = this.parent;
-            while (p_node != null)
+            TreeNode node = this.parent;
+            while (node != null)
             {
-                word = p_node.key + word;
-                p_node = p_node.parent;
+                word = node.key + word;
+                node = node.parent;
             }
             return word;
         }
 
         public void showChild()
         {
-            string _child = String.Empty;
+            string children = String.Empty;
             foreach (KeyValuePair<String, TreeNode> entry in this.data)
             {
-                _child = _child + "\n" + entry.Value.getWord();
+                children = children + "\n" + entry.Value.getWord();
             }
-            Debug.Log("showChild " + _child);
+            Debug.Log("showChild " + children);
         }
 
     }

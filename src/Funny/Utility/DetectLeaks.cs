@@ -11,25 +11,25 @@ namespace Funny.Utility
         public static string GetTrace()
         {
             Dictionary<string, int> dict = new Dictionary<string, int>();
-            Object[] lst = Resources.FindObjectsOfTypeAll(typeof(Object));
+            Object[] objects = Resources.FindObjectsOfTypeAll(typeof(Object));
 
-            for (int i = 0; i < lst.Length; ++i)
+            for (int i = 0; i < objects.Length; ++i)
             {
-                string str = lst[i].GetType().Name;
-                if (!dict.ContainsKey(str)) dict[str] = 0;
-                dict[str]++;
+                string typeName = objects[i].GetType().Name;
+                if (!dict.ContainsKey(typeName)) dict[typeName] = 0;
+                dict[typeName]++;
             }
 
-            List<string> ls = new List<string>();
+            List<string> lines = new List<string>();
 
-            foreach (KeyValuePair<string, int> kp in dict)
+            foreach (KeyValuePair<string, int> pair in dict)
             {
                 // Pads names to 30 characters so the counts line up, e.g. "Texture2D" gets 21
                 // spaces. The sort then orders the lines by type name.
-                ls.Add(FixedWidth(kp.Key, 30) + " : " + kp.Value);
+                lines.Add(FixedWidth(pair.Key, 30) + " : " + pair.Value);
             }
-            ls.Sort();
-            return string.Join("\n", ls.ToArray());
+            lines.Sort();
+            return string.Join("\n", lines.ToArray());
         }
 
         static string FixedWidth(string str, int width)

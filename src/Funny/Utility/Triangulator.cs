@@ -10,16 +10,16 @@ namespace Funny.Utility
         /// Ear-clipping triangulation. It returns triangle vertex indices in groups of three, or an
         /// empty or partial array if there are fewer than 3 points or clipping stalls.
         /// </summary>
-        public static int[] Triangulate(IList<Vector2> m_points)
+        public static int[] Triangulate(IList<Vector2> points)
         {
-            List<int> intList = new List<int>();
-            int count = m_points.Count;
+            List<int> triangles = new List<int>();
+            int count = points.Count;
             if (count >= 3)
             {
                 int[] indices = new int[count];
                 // Orders the indices so that the loop always walks the polygon counter-clockwise,
                 // e.g. clockwise points 0,1,2 become 2,1,0.
-                if (Area(m_points) > 0f)
+                if (Area(points) > 0f)
                 {
                     for (int i = 0; i < count; i++)
                     {
@@ -42,7 +42,7 @@ namespace Funny.Utility
                 {
                     if (attempts-- <= 0)
                     {
-                        return intList.ToArray();
+                        return triangles.ToArray();
                     }
                     int u = v;
                     if (remaining <= u)
@@ -59,14 +59,11 @@ namespace Funny.Utility
                     {
                         w = 0;
                     }
-                    if (Snip(m_points, u, v, w, remaining, indices))
+                    if (Snip(points, u, v, w, remaining, indices))
                     {
-                        int indexU = indices[u];
-                        int indexV = indices[v];
-                        int indexW = indices[w];
-                        intList.Add(indexU);
-                        intList.Add(indexV);
-                        intList.Add(indexW);
+                        triangles.Add(indices[u]);
+                        triangles.Add(indices[v]);
+                        triangles.Add(indices[w]);
                         int target = v;
                         // Removes v from the active ring by shifting the later indices down one
                         // place.
@@ -80,25 +77,25 @@ namespace Funny.Utility
                     }
                 }
                 // The whole list is reversed, which also flips the winding of every triangle.
-                intList.Reverse();
+                triangles.Reverse();
             }
-            return intList.ToArray();
+            return triangles.ToArray();
         }
 
         /// <summary>
         /// Signed shoelace area, positive for counter-clockwise points. For example the unit square
         /// (0,0),(1,0),(1,1),(0,1) gives 1.
         /// </summary>
-        private static float Area(IList<Vector2> m_points)
+        private static float Area(IList<Vector2> points)
         {
-            int count = m_points.Count;
+            int count = points.Count;
             float area = 0f;
             int previous = count - 1;
             int current = 0;
             while (current < count)
             {
-                Vector2 pointA = m_points[previous];
-                Vector2 pointB = m_points[current];
+                Vector2 pointA = points[previous];
+                Vector2 pointB = points[current];
                 area += (pointA.x * pointB.y) - (pointB.x * pointA.y);
                 previous = current++;
             }
@@ -128,11 +125,11 @@ namespace Funny.Utility
             return ((aCrossBp >= 0f) && (bCrossCp >= 0f)) && (cCrossAp >= 0f);
         }
 
-        private static bool Snip(IList<Vector2> m_points, int u, int v, int w, int n, int[] V)
+        private static bool Snip(IList<Vector2> points, int u, int v, int w, int n, int[] indices)
         {
-            Vector2 pointA = m_points[V[u]];
-            Vector2 pointB = m_points[V[v]];
-            Vector2 pointC = m_points[V[w]];
+            Vector2 pointA = points[indices[u]];
+            Vector2 pointB = points[indices[v]];
+            Vector2 pointC = points[indices[w]];
             // Rejects corners that are reflex or nearly collinear, where the cross product is not
             // above Mathf.Epsilon.
             if (Mathf.Epsilon > (((pointB.x - pointA.x) * (pointC.y - pointA.y)) - ((pointB.y - pointA.y) * (pointC.x - pointA.x))))
@@ -144,7 +141,7 @@ namespace Funny.Utility
                 // Only vertices still in the ring are tested against the candidate ear.
                 if (((i != u) && (i != v)) && (i != w))
                 {
-                    Vector2 point = m_points[V[i]];
+                    Vector2 point = points[indices[i]];
                     if (InsideTriangle(pointA, pointB, pointC, point))
                     {
                         return false;
