@@ -5,8 +5,7 @@ public class Helper
 {
     public static Transform[] createTransArray(int length)
     {
-        Transform[] trs = new Transform[length];
-        return trs;
+        return new Transform[length];
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class MainLua : MonoBehaviour
 		Init();
         // Assets must be initialized before Lua starts, because the Lua init receives the values
         // from Assist.Assets.
-        MyStart();
+        StartLua();
     }
 
     void Init()
@@ -41,7 +41,7 @@ public class MainLua : MonoBehaviour
         }
     }
 
-    void MyStart()
+    void StartLua()
     {
         _ls = new LuaSvr();
         // The Lua functions are looked up only after async init completes. Until then Update does
@@ -72,7 +72,7 @@ public class MainLua : MonoBehaviour
 
     void DoRestart() {
         DisposeLua();
-        MyStart();
+        StartLua();
     }
 
     private void OnApplicationPause(bool pauseStatus)
@@ -114,7 +114,6 @@ public class MainLua : MonoBehaviour
         GameObject go = GameObject.Find("LuaSvrProxy");
         if(go != null) {
             DestroyImmediate(go);
-            go = null;
         }
 
         if(_ls != null) {

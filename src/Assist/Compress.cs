@@ -20,11 +20,10 @@ namespace Assist
 
         public static void Zip(string zipPath, string directory)
         {
-            FastZip fArchive = new FastZip();
-            fArchive.CreateEmptyDirectories = true;
+            FastZip fastZip = new FastZip();
+            fastZip.CreateEmptyDirectories = true;
             // Recursive, keeping empty directories.
-            fArchive.CreateZip(zipPath, directory, true, string.Empty);
-            fArchive = null;
+            fastZip.CreateZip(zipPath, directory, true, string.Empty);
         }
 
         public static bool over { get; set; }
@@ -67,8 +66,7 @@ namespace Assist
                 }
                 else
                 {
-                    Stream ms = new MemoryStream(_zipBytes);
-                    s = new ZipInputStream(ms);
+                    s = new ZipInputStream(new MemoryStream(_zipBytes));
                     _zipBytes = null;
                 }
                 ZipEntry theEntry;
@@ -118,8 +116,6 @@ namespace Assist
                         }
                     }
                 }
-
-                theEntry = null;
             }
             catch (Exception e)
             {

@@ -106,8 +106,7 @@ namespace Funny.Passport
                 // result by the UTC offset.
                 DateTime originalTime = new DateTime(1970, 1, 1);
                 DateTime expirationTime = AccessToken.CurrentAccessToken.ExpirationTime;
-                long t = (long)(expirationTime - originalTime).TotalSeconds;
-                return t;
+                return (long)(expirationTime - originalTime).TotalSeconds;
             }
             return 0;
         }

@@ -10,7 +10,6 @@ namespace Funny.Passport
     [SLua.CustomLuaClass]
     public class FacebookLogEvent
     {
-        private static InitDelegate dp;
         public static void Init()
         {
             if (FB.IsInitialized)
@@ -44,7 +43,7 @@ namespace Funny.Passport
                 }
                 else
                 {
-                    FB.LogAppEvent(logEvent, (float)valueToSum);
+                    FB.LogAppEvent(logEvent, valueToSum);
                 }
             }
             else

@@ -24,8 +24,7 @@ namespace Funny.Utility
 
             // URL-safe base64 alphabet. The other overload keeps '+' and '/', so the two results
             // are not interchangeable.
-            string code = System.Convert.ToBase64String(shaVal).TrimEnd(padding).Replace('+', '-').Replace('/', '_');
-            return code;
+            return System.Convert.ToBase64String(shaVal).TrimEnd(padding).Replace('+', '-').Replace('/', '_');
         }
         
         public static string hashCode(string str)
@@ -36,8 +35,7 @@ namespace Funny.Utility
             byte[] strBytes = System.Text.Encoding.Default.GetBytes(str);
             byte[] shaVal = sha256.ComputeHash(strBytes);
 
-            string code = System.Convert.ToBase64String(shaVal);
-            return code;
+            return System.Convert.ToBase64String(shaVal);
         }
     }
 }
