@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Funny.Editors
 {
     /// <summary>
-    /// Role editor.Lua role.
+    /// Role editor: runs the RoleEditor Lua script and updates it every frame.
     /// </summary>
     public class RoleEditor : MonoBehaviour
     {
